@@ -90,6 +90,15 @@ public class GameManager : MonoBehaviour {
 		
 		// gameOverTrue makes each game-over branch run only once, and whichever fires first blocks
 		// the other.
+		if ((isGameOver || isGameOverTwo) && !gameOverTrue) {
+			// Whichever line ends the game, the best score is written only when beaten; LocalScore
+			// is reset only then.
+			if (PlayerPrefs.GetInt ("LocalScore") > PlayerPrefs.GetInt ("TotalScore")) {
+				PlayerPrefs.SetInt ("TotalScore", PlayerPrefs.GetInt ("LocalScore"));
+				PlayerPrefs.SetInt ("LocalScore", 0);
+			
+			} 
+		}
 		if (isGameOver && !gameOverTrue) {
 			redBulb.SetActive(true);
 			Debug.Log ("han g bhai i am in");
@@ -98,13 +107,6 @@ public class GameManager : MonoBehaviour {
 			gameOverTrue = true;
 		}
 		if (isGameOverTwo && !gameOverTrue) {
-			// The best score is written only in the second-line branch, and only when beaten;
-			// LocalScore is reset only then.
-			if (PlayerPrefs.GetInt ("LocalScore") > PlayerPrefs.GetInt ("TotalScore")) {
-				PlayerPrefs.SetInt ("TotalScore", PlayerPrefs.GetInt ("LocalScore"));
-				PlayerPrefs.SetInt ("LocalScore", 0);
-			
-			} 
 			Debug.Log ("hrrrrrrrrr");
 			gameOverPannel.SetActive (true);
 			redBulbTwo.SetActive (true);

@@ -17,8 +17,7 @@ public class SpawnCheck : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		Collider test = other.GetComponent<Collider> ();
 		if (test.tag == "SourCandy") {
-			// The tag of this trigger picks which game-over flag is set; only the "spawnerOne" one
-			// saves the best score.
+			// The tag of this trigger picks which game-over flag is set, and so which bulb turns red.
 			if(gameObject.tag=="spawnerOne"){
 			
 				Debug.Log ("sour candy entered1 "+other.gameObject.name);
