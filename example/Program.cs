@@ -2,6 +2,7 @@
 // runs frames, and turns typed taps and button clicks into input.
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,6 +10,7 @@ public static class Program {
 	static void Main () {
 		Register ();
 		Application.LoadLevel (0);
+		Engine.Frame ();
 		string line;
 		while ((line = Console.ReadLine ()) != null) Do (line);
 	}
@@ -24,11 +26,12 @@ public static class Program {
 		var w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		float x = 0, y = 0;
 		var script = GameObject.Find (Application.loadedLevel == 0 ? "MainMenu" : "GameManager").GetComponent<MonoBehaviour> ();
+		var button = w.Length == 2 ? script.GetType ().GetMethod (w[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) : null;
 		if (w.Length == 3 && w[0] == "tap" && float.TryParse (w[1], out x) && float.TryParse (w[2], out y)) {
 			Engine.Tap (x, y);
 			Engine.Frame ();
-		} else if (w.Length == 2 && w[0] == "click" && script.GetType ().GetMethod (w[1]) != null) {
-			script.GetType ().GetMethod (w[1]).Invoke (script, null);
+		} else if (button != null && w[0] == "click") {
+			button.Invoke (script, null);
 			Engine.Frame ();
 		} else if (w.Length == 2 && w[0] == "wait" && float.TryParse (w[1], out x)) {
 			for (int i = 0; i < Math.Round (x / Engine.Step); i++) Engine.Frame ();
