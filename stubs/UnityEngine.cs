@@ -227,7 +227,7 @@ namespace UnityEngine {
 			Input.tapped = true;
 		}
 		public static void Frame () {
-			foreach (var b in Scripts ().Where (b => !b.started)) {
+			foreach (var b in Active ().SelectMany (o => o.components.OfType<MonoBehaviour> ()).Where (b => !b.started).ToArray ()) {
 				b.started = true;
 				b.Call ("Start");
 			}
@@ -240,7 +240,7 @@ namespace UnityEngine {
 			foreach (var r in routines.ToArray ()) {
 				if (r.at <= clock) {
 					routines.Remove (r);
-					if (!r.owner.gameObject.gone) Resume (r.owner, r.routine);
+					if (!r.owner.gameObject.Gone) Resume (r.owner, r.routine);
 				}
 			}
 			var dead = objects.Where (o => o.Gone).ToArray ();
@@ -252,14 +252,10 @@ namespace UnityEngine {
 		internal static void Resume (MonoBehaviour owner, IEnumerator routine) {
 			if (routine.MoveNext ()) routines.Add ((owner, routine, clock + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
 		}
-		internal static Collider[] Colliders () {
-			return objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<Collider> ()).ToArray ();
-		}
-		static MonoBehaviour[] Scripts () {
-			return objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToArray ();
-		}
+		static GameObject[] Active () { return objects.Where (o => o.activeInHierarchy).ToArray (); }
+		internal static Collider[] Colliders () { return Active ().SelectMany (o => o.components.OfType<Collider> ()).ToArray (); }
 		static void Send (string method) {
-			foreach (var o in objects.Where (o => o.activeInHierarchy).ToArray ()) o.SendMessage (method);
+			foreach (var o in Active ()) o.SendMessage (method);
 		}
 		// OnTriggerEnter goes to both objects when two boxes start to overlap.
 		static void Triggers () {
