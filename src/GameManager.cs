@@ -68,13 +68,16 @@ public class GameManager : MonoBehaviour {
 			// Only colliders within 100 units of the camera can be tapped.
 			if (Physics.Raycast (ray, out hit, 100.0f)) {
 				
-				if (hit.collider.tag == "SourCandy") {
+				// Taps score nothing while paused or once the game is over.
+				if (hit.collider.tag == "SourCandy" && !pausePressed && !isGameOver && !isGameOverTwo) {
 					audio_M.PlayOneShot(sound);
 					Debug.Log("sour candy clicked");
 					// The candy's collider is on a child, so its FuseControll is looked up on the
 					// parent.
 					FuseControll fUSE =hit.collider.gameObject.GetComponentInParent(typeof(FuseControll)) as FuseControll;
 					fUSE.SendMessage("SetAnim");
+					// A candy that is spinning away can't be tapped again.
+					hit.collider.enabled = false;
 						score ++;
 						// The running score is saved on every tap so game over can compare it with
 						// the best.
@@ -126,8 +129,8 @@ public class GameManager : MonoBehaviour {
 		score1.SetActive (false);
 		score2.SetActive (false);
 		
-		// Time scale 0 freezes FixedUpdate movement and WaitForSeconds, but Update still reads
-		// taps.
+		// Time scale 0 freezes FixedUpdate movement and WaitForSeconds; Update still runs, and
+		// taps on candies score nothing while pausePressed is set.
 		Time.timeScale = 0;
 	}
 	

@@ -131,6 +131,7 @@ namespace UnityEngine {
 
 	// A box centred on its object's position, sized by its localScale; every collider is a trigger.
 	public class Collider : Component {
+		public bool enabled = true;
 	}
 	public class Rigidbody : Component {
 		public bool isKinematic;
@@ -253,7 +254,7 @@ namespace UnityEngine {
 			if (routine.MoveNext ()) routines.Add ((owner, routine, clock + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
 		}
 		static GameObject[] Active () { return objects.Where (o => o.activeInHierarchy).ToArray (); }
-		internal static Collider[] Colliders () { return Active ().SelectMany (o => o.components.OfType<Collider> ()).ToArray (); }
+		internal static Collider[] Colliders () { return Active ().SelectMany (o => o.components.OfType<Collider> ()).Where (c => c.enabled).ToArray (); }
 		static void Send (string method) {
 			foreach (var o in Active ()) o.SendMessage (method);
 		}

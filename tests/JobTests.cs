@@ -26,11 +26,12 @@ public class JobTests {
 	static Transform Roller { get { return GameObject.Find ("roller11").transform; } }
 	static string Text (string name) { return GameObject.Find (name).GetComponent<Text> ().text; }
 
-	// Taps a spot in view where a tap hits a candy of that kind, and returns that candy.
-	static GameObject TapOn (string kind) {
+	// Taps a spot in view where a tap hits a candy of that kind, and returns that candy; more taps
+	// follow the spot as the belts carry it on, 0.1 a frame.
+	static GameObject TapOn (string kind, int taps = 1) {
 		foreach (var p in Engine.objects.Select (o => o.transform.position).Where (p => Math.Abs (p.x) <= 10).ToArray ()) {
 			if (Physics.Raycast (Camera.main.ScreenPointToRay (p), out var hit, 100) && hit.collider.gameObject.name.StartsWith (kind)) {
-				Do ("tap " + p.x + " " + p.y);
+				for (int i = 0; i < taps; i++) Do ("tap " + (p.x + 0.1f * i) + " " + p.y);
 				return hit.collider.gameObject;
 			}
 		}
@@ -105,6 +106,15 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void ASpinningCandyScoresOnceHoweverOftenItIsTapped () {
+		Do ("click PlayButton", "wait 2");
+		TapOn ("sourCandy", 3);
+		Do ("wait 0.02");
+		// Later taps may only reach a sour candy behind it, so each point is one spinning slot.
+		Assert.Equal (Gm.score, Engine.objects.Count (o => o.name == "Slot" && !o.transform.eulerAngles.Equals (new Vector3 ())));
+	}
+
+	[Fact]
 	public void ATapOnNothingOrOnAGoodCandyScoresNothing () {
 		Do ("click PlayButton", "wait 3", "tap 0 -9");
 		Assert.NotNull (TapOn ("goodCandy"));
@@ -137,6 +147,8 @@ public class JobTests {
 		Assert.Equal (0, Time.timeScale);
 		Assert.True (Shown ("gameOverPannel") && Shown ("redBulb") != Shown ("redBulbTwo"));
 		Assert.Contains ("interstitial", log.ToString ());
+		Assert.NotNull (TapOn ("sourCandy"));
+		Assert.True (Gm.score == 1 && PlayerPrefs.GetInt ("LocalScore") == 0);
 		Do ("click OnHomePressed");
 		Assert.Equal ("1", Text ("score"));
 	}
@@ -158,11 +170,13 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void PauseFreezesTheBeltsAndThePopButNotTaps () {
-		Do ("click PlayButton", "wait 2", "click OnPausePressed");
+	public void PauseFreezesTheBeltsAndThePopAndTapsScoreNothingTillResumed () {
+		Do ("click PlayButton", "wait 2");
+		var candy = TapOn ("sourCandy");
+		Do ("click OnPausePressed");
 		Assert.True (Shown ("pausePannel") && !Shown ("pauseButton") && !Shown ("score1"));
 		float x = Roller.position.x;
-		var candy = TapOn ("sourCandy");
+		Assert.NotNull (TapOn ("sourCandy"));
 		Do ("wait 1");
 		Assert.Equal (x, Roller.position.x);
 		Assert.Equal (1, Gm.score);
@@ -171,5 +185,7 @@ public class JobTests {
 		Assert.True (!Shown ("pausePannel") && Shown ("pauseButton") && Shown ("score1"));
 		Assert.True (Roller.position.x > x);
 		Assert.DoesNotContain (candy, Engine.objects);
+		TapOn ("sourCandy");
+		Assert.Equal (2, Gm.score);
 	}
 }
