@@ -40,7 +40,6 @@ public class GameManager : MonoBehaviour {
 		// Resets time scale because pause and SpawnCheck leave it at 0 across a scene reload.
 		Time.timeScale = 1;
 		gameOverTrue = false;
-		gameOverTrue = false;
 		isGameOver = false;
 		isGameOverTwo = false;
 
@@ -74,8 +73,7 @@ public class GameManager : MonoBehaviour {
 					Debug.Log("sour candy clicked");
 					// The candy's collider is on a child, so its FuseControll is looked up on the
 					// parent.
-					FuseControll fUSE =hit.collider.gameObject.GetComponentInParent(typeof(FuseControll)) as FuseControll;
-					fUSE.SendMessage("SetAnim");
+					hit.collider.gameObject.GetComponentInParent(typeof(FuseControll)).SendMessage("SetAnim");
 					// A candy that is spinning away can't be tapped again.
 					hit.collider.enabled = false;
 						score ++;
