@@ -68,8 +68,7 @@ public class FuseControll : MonoBehaviour {
 	/// A slot entering a "Hider" trigger is destroyed whatever it holds.
 	/// </summary>
 	void OnTriggerEnter(Collider col){
-		Collider test = col.GetComponent<Collider>();
-		if (test.tag == "Hider"){
+		if (col.tag == "Hider"){
 			Destroy (transform.gameObject);
 		}
 

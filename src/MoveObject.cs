@@ -53,12 +53,11 @@ public class MoveObject : MonoBehaviour {
 
 	}//end of fixed update
 	void OnTriggerEnter(Collider other){
-		Collider test = other.GetComponent<Collider> ();
 		// On touching a wall, the matching roller jumps back to its start marker so the belt
 		// loops.
-		if (test.tag == "wall1") {
+		if (other.tag == "wall1") {
 			roller11.transform.position = roller11Pos.transform.position;
-		} if (test.tag == "wall2") {
+		} if (other.tag == "wall2") {
 			roller22.transform.position = roller22Pos.transform.position;
 		}
 		

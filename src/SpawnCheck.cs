@@ -15,8 +15,7 @@ public class SpawnCheck : MonoBehaviour {
 	
 	}
 	void OnTriggerEnter(Collider other){
-		Collider test = other.GetComponent<Collider> ();
-		if (test.tag == "SourCandy") {
+		if (other.tag == "SourCandy") {
 			// The tag of this trigger picks which game-over flag is set, and so which bulb turns red.
 			if(gameObject.tag=="spawnerOne"){
 			

@@ -26,9 +26,8 @@ public class Spawner : MonoBehaviour {
 	
 	}
 	void OnTriggerEnter(Collider col){
-		Collider test = col.GetComponent<Collider> ();
 		
-		if (test.tag == "Destroyer") {
+		if (col.tag == "Destroyer") {
 			
 			// Random.Range with ints excludes 7, so i is 0 to 6: three good prefabs and four sour
 			// choices, with badCandy used twice.
